@@ -44,6 +44,14 @@ namespace UnityEngine
 			GL.quads.Clear();
 		}
 
+		/// <summary>Takes an object and its children out of the scene, as a prefab that Instantiate copies.</summary>
+		public static GameObject Prefab(GameObject go)
+		{
+			foreach (Transform child in go.transform.children) Prefab(child.gameObject);
+			objects.Remove(go);
+			return go;
+		}
+
 		public static void Press(string name) { Input.Press(name); }
 		public static void Release(string name) { Input.Release(name); }
 		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
@@ -139,8 +147,7 @@ namespace UnityEngine
 
 		static void DestroyNow(Object o)
 		{
-			var go = o as GameObject;
-			if (go == null)
+			if (!(o is GameObject go))
 			{
 				var c = (Component)o;
 				c.destroyed = true;
@@ -167,7 +174,7 @@ namespace UnityEngine
 			loading = true;
 			try { buildScene(level); }
 			finally { loading = false; }
-			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) Wake(go, false);
+			foreach (GameObject go in objects.ToArray()) if (go.transform.parent is null) Wake(go, false);
 			foreach (GameObject go in objects.ToArray()) Send(go, "OnLevelWasLoaded", level);
 		}
 

@@ -121,7 +121,7 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelf_; } internal set { activeSelf_ = value; } }
-		public bool activeInHierarchy { get { return activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		public bool activeInHierarchy { get { return activeSelf_ && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
@@ -168,7 +168,7 @@ namespace UnityEngine
 			if (rooted) path = path.Skip(1).ToArray();
 			foreach (GameObject go in Engine.objects)
 			{
-				if (go.name != path[0] || !go.activeInHierarchy || (rooted && go.transform.parent != null)) continue;
+				if (go.name != path[0] || !go.activeInHierarchy || (rooted && go.transform.parent is not null)) continue;
 				Transform found = go.transform;
 				for (int i = 1; i < path.Length && found != null; i++) found = found.Find(path[i]);
 				if (found != null && found.gameObject.activeInHierarchy) return found.gameObject;
@@ -239,7 +239,7 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 
 		public Quaternion localRotation { get { return localRotation_; } set { localRotation_ = value.Normalized(); } }
-		public Transform root { get { return parent_ == null ? this : parent_.root; } }
+		public Transform root { get { return parent_ is null ? this : parent_.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
 
@@ -261,13 +261,13 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return parent_ == null ? localPosition : parent_.position + parent_.rotation * localPosition; }
-			set { localPosition = parent_ == null ? value : Quaternion.Inverse(parent_.rotation) * (value - parent_.position); }
+			get { return parent_ is null ? localPosition : parent_.position + parent_.rotation * localPosition; }
+			set { localPosition = parent_ is null ? value : Quaternion.Inverse(parent_.rotation) * (value - parent_.position); }
 		}
 		public Quaternion rotation
 		{
-			get { return parent_ == null ? localRotation_ : parent_.rotation * localRotation_; }
-			set { localRotation = parent_ == null ? value : Quaternion.Inverse(parent_.rotation) * value; }
+			get { return parent_ is null ? localRotation_ : parent_.rotation * localRotation_; }
+			set { localRotation = parent_ is null ? value : Quaternion.Inverse(parent_.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation_.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
