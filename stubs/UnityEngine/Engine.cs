@@ -87,6 +87,9 @@ namespace UnityEngine
 			guiClick = pendingGuiClick;
 			pendingGuiClick = null;
 
+			// Start comes before the frame's physics and input, as in Unity.
+			foreach (MonoBehaviour mb in Running())
+				if (!mb.started) { mb.started = true; Call(mb, "Start", null); }
 			foreach (NavMeshAgent agent in FindObjectsOfType<NavMeshAgent>()) if (agent.enabled) agent.Advance();
 			Contacts();
 			foreach (GameObject go in clicked.ToArray()) Send(go, "OnMouseDown", null);
@@ -94,8 +97,6 @@ namespace UnityEngine
 			foreach (GameObject go in exited.ToArray()) Send(go, "OnMouseExit", null);
 			clicked.Clear(); exited.Clear();
 
-			foreach (MonoBehaviour mb in Running())
-				if (!mb.started) { mb.started = true; Call(mb, "Start", null); }
 			foreach (MonoBehaviour mb in Running()) if (mb.started) Call(mb, "Update", null);
 			foreach (Coroutine co in coroutines.ToArray())
 			{
