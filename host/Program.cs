@@ -22,6 +22,7 @@ public static class Host
 	{
 		Application.logMessageReceived += Log;
 		Start(Environment.GetEnvironmentVariable("PLAYERPREFS") ?? "playerprefs.txt");
+		if (int.TryParse(Environment.GetEnvironmentVariable("SEED"), out int seed)) UnityEngine.Random.InitState(seed);
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null) Run(line);
 		Log(null, null, LogType.Log);
@@ -136,16 +137,17 @@ public static class Host
 
 	static object Parse(Type type, string text)
 	{
+		if (type == typeof(bool) || type == typeof(string)) return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 		float[] n = text.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
 		if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n[2]);
 		if (type == typeof(Quaternion)) return Quaternion.Euler(n[0], n[1], n[2]);
-		return Convert.ChangeType(n.Length == 1 && type != typeof(bool) && type != typeof(string) ? n[0] : (object)text, type, CultureInfo.InvariantCulture);
+		return Convert.ChangeType(n[0], type, CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>The object's place and its components' public fields.</summary>
 	public static string Show(GameObject go)
 	{
-		var text = new StringBuilder(go.name + " at " + go.transform.position + ", turned " + go.transform.eulerAngles + (go.activeSelf ? "" : ", inactive"));
+		var text = new StringBuilder(go.name + " (" + go.tag + ") at " + go.transform.position + ", turned " + go.transform.eulerAngles + (go.activeSelf ? "" : ", inactive"));
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			if (c is Transform) continue;
@@ -162,6 +164,7 @@ public static class Host
 		if (value is UnityEngine.Object o) return o ? o.name : "null";
 		if (value is float f) return f.ToString("0.###", CultureInfo.InvariantCulture);
 		if (value is System.Collections.ICollection list) return "[" + list.Count + "]";
+		if (value is JointLimits limits) return limits.min + ".." + limits.max;
 		return value == null ? "null" : Convert.ToString(value, CultureInfo.InvariantCulture);
 	}
 }
