@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -35,4 +36,21 @@ public abstract class Play : IDisposable
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 	protected static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 	protected static PickUpCharacter Player { get { return Get<PickUpCharacter>("First Person Horror"); } }
+
+	/// <summary>Puts the player so that its eye is two units in front of the object, and looks at it.</summary>
+	protected static void WalkUpTo(string name)
+	{
+		Vector3 at = Find(name).transform.position - new Vector3(0, 0.8f, 2);
+		Run(string.Format(CultureInfo.InvariantCulture, "set \"First Person Horror\" Transform.position {0},{1},{2}", at.x, at.y, at.z), "look \"" + name + "\"");
+	}
+
+	protected static void Take(string name) { Run("look \"" + name + "\"", "press Interact", "frames 70", "release Interact"); }
+
+	/// <summary>Takes the key from its hiding place and opens the exit door with it.</summary>
+	protected static void Escape()
+	{
+		WalkUpTo("RealKey");
+		Take("RealKey");
+		Run("set \"First Person Horror\" Transform.position -6.353816,1,-0.07389714", "look \"Exit Door\"", "press Interact", "frames 1", "release Interact");
+	}
 }

@@ -1,4 +1,3 @@
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -6,14 +5,6 @@ public class PlayerTests : Play
 {
 	public PlayerTests() { Run("level 1", "frames 1", "level 2", "frames 610"); }
 
-	/// <summary>Puts the player so that its eye is two units in front of the object, and looks at it.</summary>
-	protected static void WalkUpTo(string name)
-	{
-		Vector3 at = Find(name).transform.position - new Vector3(0, 0.8f, 2);
-		Run(string.Format(CultureInfo.InvariantCulture, "set \"First Person Horror\" Transform.position {0},{1},{2}", at.x, at.y, at.z), "look \"" + name + "\"");
-	}
-
-	static void Take(string name) { Run("look \"" + name + "\"", "press Interact", "frames 70", "release Interact"); }
 
 	[Fact]
 	public void PickingUpLocksMovementAndLookForTheHandAnimation()
