@@ -217,6 +217,7 @@ public static class Scenes
 		GameObject camera = Obj("Main Camera", player, "MainCamera");
 		camera.transform.localPosition = new Vector3(0, 0.8f, 0);
 		var cam = Add<Camera>(camera);
+		cam.clearFlags = CameraClearFlags.SolidColor;
 		var camLook = Add<MouseLook>(camera);
 		camLook.sensitivityX = 0;
 		Add<PauseMenuCam>(camera);
@@ -478,8 +479,9 @@ public static class Scenes
 		Add<BreakLight2>(breakLight2);
 
 		GameObject flickerLamp = Far("Flicker Lamp");
-		Add<Light>(flickerLamp);
+		Add<Light>(flickerLamp).intensity = 2;
 		Add<LampFlicker>(flickerLamp).point = Lamp("Flicker Lamp Point", flickerLamp).gameObject;
+		flickerLamp.GetComponent<LampFlicker>().point.GetComponent<Light>().intensity = 2;
 
 		GameObject ventLid = Trigger("Vent Lid");
 		Add<Rigidbody>(ventLid).isKinematic = true;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -35,6 +36,10 @@ public abstract class Play : IDisposable
 	protected static void Run(params string[] lines) { foreach (string line in lines) Host.Run(line); }
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 	protected static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
+	protected static IEnumerable<GameObject> All(string name)
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(go => go.name == name);
+	}
 	protected static PickUpCharacter Player { get { return Get<PickUpCharacter>("First Person Horror"); } }
 
 	/// <summary>Puts the player so that its eye is two units in front of the object, and looks at it.</summary>
