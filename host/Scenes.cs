@@ -14,8 +14,8 @@ public static class Scenes
 
 	/// <summary>Where the level's player starts; the Steam stats measure distance from here.</summary>
 	public static readonly Vector3 spawn = new Vector3(-6.353816f, 1, -0.07389714f);
-	/// <summary>Where the player stands to look around the rooms of scene 4.</summary>
-	public static readonly Vector3 rooms = new Vector3(100, 1, 100);
+	/// <summary>Where the player stands to look around the rooms of scene 4, near the places its scripts name.</summary>
+	public static readonly Vector3 rooms = new Vector3(14, 1, 12);
 
 	static Vector3 eye;
 	static int slot;

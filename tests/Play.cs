@@ -58,4 +58,22 @@ public abstract class Play : IDisposable
 		Take("RealKey");
 		Run("set \"First Person Horror\" Transform.position -6.353816,1,-0.07389714", "look \"Exit Door\"", "press Interact", "frames 1", "release Interact");
 	}
+
+	/// <summary>Runs frames until Walter's roll, seeding it so that the roll comes out as wanted.</summary>
+	protected static void DieAndRoll(bool execution)
+	{
+		if (!Player.dead) Run("touch NEWWALTERFINAL");
+		while (Player.walterWaitTime < 9.7f) Run("frames 1");
+		int seed = Seed(() => (UnityEngine.Random.Range(1, 5) == 1) == execution);
+		for (int i = 0; i < 20; i++) { UnityEngine.Random.InitState(seed); Run("frames 1"); }
+	}
+
+	/// <summary>The first seed whose rolls satisfy the condition.</summary>
+	protected static int Seed(System.Func<bool> rolls)
+	{
+		int seed = 0;
+		do { UnityEngine.Random.InitState(++seed); } while (!rolls());
+		UnityEngine.Random.InitState(seed);
+		return seed;
+	}
 }

@@ -185,16 +185,6 @@ public class PlayerTests : Play
 		Assert.True(Player.timeActive);
 	}
 
-	/// <summary>Runs frames until Walter's roll, seeding it so that the roll comes out as wanted.</summary>
-	static void DieAndRoll(bool execution)
-	{
-		if (!Player.dead) Run("touch NEWWALTERFINAL");
-		while (Player.walterWaitTime < 9.7f) Run("frames 1");
-		int seed = 0;
-		do { UnityEngine.Random.InitState(++seed); } while ((UnityEngine.Random.Range(1, 5) == 1) != execution);
-		for (int i = 0; i < 20; i++) { UnityEngine.Random.InitState(seed); Run("frames 1"); }
-	}
-
 	[Fact]
 	public void WalterKillsAndOneTimeInFourTheExecutionFollows()
 	{
