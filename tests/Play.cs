@@ -42,11 +42,16 @@ public abstract class Play : IDisposable
 	}
 	protected static PickUpCharacter Player { get { return Get<PickUpCharacter>("First Person Horror"); } }
 
+	protected static void MoveTo(Vector3 at, string name = "First Person Horror")
+	{
+		Run(string.Format(CultureInfo.InvariantCulture, "set \"{0}\" Transform.position {1},{2},{3}", name, at.x, at.y, at.z));
+	}
+
 	/// <summary>Puts the player so that its eye is two units in front of the object, and looks at it.</summary>
 	protected static void WalkUpTo(string name)
 	{
-		Vector3 at = Find(name).transform.position - new Vector3(0, 0.8f, 2);
-		Run(string.Format(CultureInfo.InvariantCulture, "set \"First Person Horror\" Transform.position {0},{1},{2}", at.x, at.y, at.z), "look \"" + name + "\"");
+		MoveTo(Find(name).transform.position - new Vector3(0, 0.8f, 2));
+		Run("look \"" + name + "\"");
 	}
 
 	protected static void Take(string name) { Run("look \"" + name + "\"", "press Interact", "frames 70", "release Interact"); }
@@ -56,7 +61,8 @@ public abstract class Play : IDisposable
 	{
 		WalkUpTo("RealKey");
 		Take("RealKey");
-		Run("set \"First Person Horror\" Transform.position -6.353816,1,-0.07389714", "look \"Exit Door\"", "press Interact", "frames 1", "release Interact");
+		MoveTo(Scenes.spawn);
+		Run("look \"Exit Door\"", "press Interact", "frames 1", "release Interact");
 	}
 
 	/// <summary>Runs frames until Walter's roll, seeding it so that the roll comes out as wanted.</summary>

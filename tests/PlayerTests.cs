@@ -145,9 +145,7 @@ public class PlayerTests : Play
 	[Fact]
 	public void TheKeyOpensTheExitDoorsAndTheRunEndsInTheMenu()
 	{
-		WalkUpTo("RealKey");
-		Take("RealKey");
-		Run("set \"First Person Horror\" Transform.position -6.353816,1,-0.07389714", "look \"Exit Door\"", "press Interact", "frames 1", "release Interact");
+		Escape();
 		Assert.False(Player.timeActive);
 		Assert.True(Player.door1.GetComponent<Door1>().openDoor);
 		float run = Player.timecount;
@@ -169,9 +167,8 @@ public class PlayerTests : Play
 	{
 		PlayerPrefs.SetFloat("besttime", 5);
 		Run("level 2", "frames 610");
-		WalkUpTo("RealKey");
-		Take("RealKey");
-		Run("set \"First Person Horror\" Transform.position -6.353816,1,-0.07389714", "look \"Exit Door\"", "press Interact", "frames 500");
+		Escape();
+		Run("frames 500");
 		Assert.Equal(5, PlayerPrefs.GetFloat("besttime"));
 		Assert.False(Player.betterTime);
 		Assert.Equal("time", Player.time.text);

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -13,8 +12,8 @@ public class TesseractTests : Play
 	static void EnterRooms()
 	{
 		Engine.Load(4, true);
-		Vector3 at = Scenes.rooms;
-		Run(string.Format(CultureInfo.InvariantCulture, "set \"First Person Horror\" Transform.position {0},{1},{2}", at.x, at.y, at.z), "frames 1");
+		MoveTo(Scenes.rooms);
+		Run("frames 1");
 	}
 
 	/// <summary>Turns the view toward the given object, for names that two scenes share.</summary>
@@ -160,7 +159,8 @@ public class TesseractTests : Play
 	{
 		EnterRooms();
 		Vector3 eye = Camera.main.transform.position;
-		Run(string.Format(CultureInfo.InvariantCulture, "set \"Diane End\" Transform.position {0},{1},{2}", eye.x + 20, eye.y, eye.z + 1), "look \"Diane End\"", "frames 5");
+		MoveTo(eye + new Vector3(20, 0, 1), "Diane End");
+		Run("look \"Diane End\"", "frames 5");
 		var diane = Get<DIaneEnd>("Diane End");
 		var scream = diane.GetComponent<AudioSource>();
 		Assert.Equal(0, diane.moveSpeed);

@@ -148,8 +148,7 @@ public class WorldTests : Play
 	[Fact]
 	public void ThePlayerShovesALooseBodyAlongItsMovement()
 	{
-		Vector3 crate = Find("Crate").transform.position;
-		Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "set \"First Person Horror\" Transform.position {0},{1},{2}", crate.x - 1.2f, crate.y, crate.z));
+		MoveTo(Find("Crate").transform.position - new Vector3(1.2f, 0, 0));
 		Run("axis Horizontal 1", "frames 10");
 		Assert.Equal(new Vector3(2, 0, 0), Get<Rigidbody>("Crate").velocity);
 	}

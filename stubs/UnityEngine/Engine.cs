@@ -230,10 +230,9 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Return, Escape, Space, Tab, LeftControl, LeftShift,
+		Return, LeftControl, E, F,
 		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		JoystickButton0, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4, JoystickButton5, JoystickButton6, JoystickButton7,
+		JoystickButton0, JoystickButton7,
 	}
 
 	/// <summary>Buttons, keys and axes as the host sets them; names are matched without case.</summary>
@@ -267,7 +266,6 @@ namespace UnityEngine
 		public static event Action<string, string, LogType> logMessageReceived;
 
 		public static void LoadLevel(int index) { Engine.RequestLoad(index, false); }
-		public static void LoadLevel(string name) { LoadLevel(Array.IndexOf(Engine.sceneNames, name)); }
 		public static void LoadLevelAdditive(int index) { Engine.RequestLoad(index, true); }
 		public static void LoadLevelAdditive(string name) { LoadLevelAdditive(Array.IndexOf(Engine.sceneNames, name)); }
 		public static void Quit() { Engine.quit = true; }
@@ -281,7 +279,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Application.Log(message + "", "", LogType.Log); }
 		public static void LogWarning(object message) { Application.Log(message + "", "", LogType.Warning); }
-		public static void LogError(object message) { Application.Log(message + "", "", LogType.Error); }
 		public static void LogException(Exception e) { Application.Log(e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception); }
 	}
 }

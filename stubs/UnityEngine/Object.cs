@@ -159,8 +159,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void SendMessage(string methodName) { Engine.Send(this, methodName, null); }
-
 		public static GameObject Find(string name)
 		{
 			string[] path = name.Split('/');
@@ -196,7 +194,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 		public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		// Lets a copied component drop state that must not be shared with its original.
 		internal virtual void CopiedFrom(Component original) { }
 	}
@@ -240,8 +237,6 @@ namespace UnityEngine
 
 		public Quaternion localRotation { get { return localRotation_; } set { localRotation_ = value.Normalized(); } }
 		public Transform root { get { return parent_ is null ? this : parent_.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 
 		public Transform parent
 		{
@@ -272,7 +267,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation_.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public void Translate(Vector3 translation) { position += rotation * translation; }

@@ -56,11 +56,6 @@ namespace UnityEngine
 		internal override Vector3 Extents { get { return new Vector3(radius, height / 2, radius); } }
 	}
 
-	public class MeshCollider : Collider
-	{
-		internal override Vector3 Extents { get { return new Vector3(0.5f, 0.5f, 0.5f); } }
-	}
-
 	public class ControllerColliderHit
 	{
 		public Collider collider;
@@ -116,7 +111,6 @@ namespace UnityEngine
 	public class HingeJoint : Component
 	{
 		public JointLimits limits;
-		public bool useLimits = true;
 	}
 
 	public static class Physics

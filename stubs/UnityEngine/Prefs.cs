@@ -35,8 +35,6 @@ namespace UnityEngine
 		public static float GetFloat(string key) { return Values().TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0; }
 		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
-		public static bool HasKey(string key) { return Values().ContainsKey(key); }
-		public static void DeleteAll() { Values().Clear(); File.Delete(path); }
 		/// <summary>Every key and value, as the host's prefs command shows them.</summary>
 		public static IEnumerable<KeyValuePair<string, string>> All() { return Values().OrderBy(p => p.Key); }
 	}

@@ -124,7 +124,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1, pitch = 1;
-		public bool mute, loop, isPlaying, isPaused;
+		public bool mute, isPlaying, isPaused;
 		public AudioClip clip;
 		/// <summary>How often it played, and the last clip, for the host and tests to read.</summary>
 		public int timesPlayed;
