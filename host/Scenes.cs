@@ -360,19 +360,15 @@ public static class Scenes
 		}
 
 		// The kitchen door, Walter upstairs and the end of the game.
-		GameObject kitchenDoor = Far("Door_02");
-		Solid(kitchenDoor, 1, true);
-		Hinge(kitchenDoor, -85, 85);
-		Source(kitchenDoor);
-		Source(kitchenDoor);
-		Add<DoorSounds>(kitchenDoor);
-		pause.door = kitchenDoor;
-		GameObject officeDoor = Far("Office Door");
-		Solid(officeDoor, 1, true);
-		Hinge(officeDoor, -85, 85);
-		Source(officeDoor);
-		Source(officeDoor);
-		Add<DoorSounds>(officeDoor);
+		foreach (string name in new[] { "Door_02", "Office Door" })
+		{
+			GameObject door = Trigger(name);
+			Hinge(door, -85, 85);
+			Source(door);
+			Source(door);
+			Add<DoorSounds>(door);
+		}
+		pause.door = GameObject.Find("Door_02");
 
 		GameObject walterUpstairs = Trigger("NEWWALTERFINAL", "Walter");
 		Add<WalterTest>(walterUpstairs);
