@@ -218,6 +218,9 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
+		// A copy wakes and starts afresh.
+		internal override void CopiedFrom(Component original) { awoken = started = false; }
+
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			var co = new Coroutine { routine = routine, owner = this };
