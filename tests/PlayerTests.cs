@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -25,6 +26,14 @@ public class PlayerTests : Play
 		Assert.True(Get<Movement>("First Person Horror").enabled);
 		Assert.False(Get<MouseLook>("First Person Horror").noLook);
 		Assert.Null(Find("Battery"));
+	}
+
+	[Fact]
+	public void ASecondInteractDuringThePickUpTakesTheBatteryOnce()
+	{
+		Run("look Battery", "press Interact", "frames 1", "release Interact", "frames 10", "press Interact", "frames 1", "release Interact", "frames 70");
+		Assert.Equal(1, Player.batteryCount);
+		Assert.Contains(log, line => line.StartsWith("MissingReferenceException"));
 	}
 
 	[Fact]
@@ -186,6 +195,7 @@ public class PlayerTests : Play
 	public void WalterKillsAndOneTimeInFourTheExecutionFollows()
 	{
 		GameObject player = Find("First Person Horror");
+		int logged = log.Count;
 		Run("touch NEWWALTERFINAL", "frames 1");
 		Assert.True(Player.dead);
 		Assert.False(Player.reticle.enabled);
@@ -197,6 +207,7 @@ public class PlayerTests : Play
 		Assert.True(Find("Execution").activeSelf);
 		Assert.False(player.GetComponent<PickUpCharacter>().mainCamera.enabled);
 		Assert.Equal(1, player.GetComponent<PickUpCharacter>().deathAudio.timesPlayed);
+		Assert.DoesNotContain(log.Skip(logged), line => line.Contains("Exception"));
 	}
 
 	[Fact]

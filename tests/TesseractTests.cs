@@ -49,13 +49,16 @@ public class TesseractTests : Play
 	}
 
 	[Fact]
-	public void TheLevelIsRestoredOnlyOnce()
+	public void TheLevelIsRestoredOnlyOnceAndTheSpentBlackHoleDoesNothing()
 	{
 		Run("touch \"Black Hole\"", "frames 2", "touch Teleport", "frames 3");
 		Assert.True(Get<Glitch>("Black Hole").hasChanged);
 		Run("frames 60");
 		Assert.NotNull(Find("First Person Horror"));
 		Assert.NotNull(Find("Radio"));
+		Run("untouch \"Black Hole\"", "frames 1", "touch \"Black Hole\"", "frames 3");
+		Assert.NotNull(Find("Radio"));
+		Assert.Single(log, line => line.StartsWith("scene 3 loaded"));
 	}
 
 	[Fact]

@@ -123,18 +123,20 @@ namespace UnityEngine
 			entering.Clear(); leaving.Clear();
 		}
 
+		// No trigger messages pass through a disabled collider.
 		static void Both(GameObject[] pair, string message)
 		{
-			if (!pair[0] || !pair[1]) return;
+			if (!pair[0] || !pair[1] || pair.Any(go => go.GetComponent<Collider>()?.enabled == false)) return;
 			Send(pair[0], message, pair[1].GetComponent<Collider>());
 			Send(pair[1], message, pair[0].GetComponent<Collider>());
 		}
 
 		static T[] FindObjectsOfType<T>() where T : Object { return (T[])Object.FindObjectsOfType(typeof(T)); }
 
-		static List<MonoBehaviour> Running()
+		// Each behaviour is checked as the frame comes to it, as Unity does.
+		static IEnumerable<MonoBehaviour> Running()
 		{
-			return FindObjectsOfType<MonoBehaviour>().Where(mb => mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy).ToList();
+			return FindObjectsOfType<MonoBehaviour>().Where(mb => mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy);
 		}
 
 		static void EndOfFrame()

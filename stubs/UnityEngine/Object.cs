@@ -12,7 +12,8 @@ namespace UnityEngine
 		internal bool destroyed;
 		internal string objectName = "";
 
-		public virtual string name { get { return objectName; } set { objectName = value; } }
+		// Reading a destroyed object's name throws, as in Unity.
+		public virtual string name { get { Alive(); return objectName; } set { objectName = value; } }
 
 		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
 
@@ -25,7 +26,12 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object other) { return ReferenceEquals(this, other); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
+		public override string ToString() { return destroyed ? "null" : name + " (" + GetType().Name + ")"; }
+
+		internal void Alive()
+		{
+			if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+		}
 
 		// Takes effect at the end of the frame, as in Unity.
 		public static void Destroy(Object obj) { if ((object)obj != null) Engine.destroyQueue.Add(obj); }
@@ -186,7 +192,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-		public override string name { get { return owner.name; } set { owner.name = value; } }
+		public override string name { get { Alive(); return owner.name; } set { owner.name = value; } }
 		public bool CompareTag(string t) { return owner.tag == t; }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
@@ -287,6 +293,11 @@ namespace UnityEngine
 			}
 			return found;
 		}
+	}
+
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
 	}
 
 	public class YieldInstruction { }
