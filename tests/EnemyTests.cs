@@ -55,18 +55,21 @@ public class EnemyTests : Play
 	}
 
 	[Fact]
-	public void ABrokenBottleDrawsWalterUntilHeReachesIt()
+	public void ABrokenBottleDrawsWalterUntilHeReachesItAndThenHePatrolsAgain()
 	{
-		Run("touch Bottle", "frames 1");
-		Transform bottle = All("Broken Bottle(Clone)").Single().transform;
+		Transform bottle = Find("Bottle").transform;
 		var move = Get<Movement>("First Person Horror");
-		move.bottle = true;
-		move.bottlePos = bottle;
-		Run("frames 2");
+		Run("touch Bottle Radio", "frames 1");
+		Assert.False(move.bottle);
+		Run("touch Bottle", "frames 2");
 		Assert.Equal(5, Walter.agent.speed);
+		Assert.Equal(bottle.position, Walter.agent.destination);
 		for (int i = 0; i < 3600 && move.bottle; i++) Run("frames 1");
 		Assert.False(move.bottle);
 		Assert.True(Vector3.Distance(bottle.position, Walter.transform.position) <= 0.4f);
+		Run("frames 30");
+		Assert.Equal(2, Walter.agent.speed);
+		Assert.NotEqual(bottle.position, Walter.agent.destination);
 	}
 
 	[Fact]

@@ -12,6 +12,7 @@ public class Movement : MonoBehaviour {
 	public bool inBasement;
 
 	// StandUp marks entering the basement and StandUp2 leaving it, as in PickUpCharacter.
+	// Breaking a bottle draws Walter to it.
 	void OnTriggerEnter(Collider other)
 	{
 		if(other.gameObject.tag == "StandUp")
@@ -21,6 +22,11 @@ public class Movement : MonoBehaviour {
 		else if(other.gameObject.tag == "StandUp2")
 		{
 			inBasement = false;
+		}
+		else if(other.GetComponent<BottleBreak>() != null)
+		{
+			bottle = true;
+			bottlePos = other.transform;
 		}
 	}
 }
