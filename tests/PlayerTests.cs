@@ -364,4 +364,37 @@ public class PlayerTests : Play
 		Assert.True(light.enabled);
 		Assert.False(toggle.flashlightText.enabled);
 	}
+
+	[Fact]
+	public void TheFlashlightFlickersAtTheEndOfItsChargeAndABatteryRefillsIt()
+	{
+		var light = Get<Light>("/First Person Horror/Main Camera/handsanimations/Armature/Spotlight");
+		var toggle = light.GetComponent<FlashlightToggle>();
+		Run("frames 15000");
+		Assert.False(toggle.flicker);
+		Run("frames 1200");
+		Assert.True(toggle.flicker);
+		var seen = new System.Collections.Generic.HashSet<float>();
+		for (int i = 0; i < 60; i++) { Run("frames 1"); seen.Add(light.intensity); }
+		Assert.Equal(new[] { 0f, 1f }, seen.OrderBy(x => x));
+		Run("frames 1200", "press F", "frames 1", "release F");
+		Assert.False(light.enabled);
+		Assert.False(toggle.flicker);
+		Assert.True(toggle.flashlightText.enabled);
+		Take("Battery");
+		Run("press Reload", "frames 1", "release Reload");
+		Assert.Equal(0, Player.batteryCount);
+		Assert.True(light.enabled);
+		Assert.False(toggle.flicker);
+		Assert.Equal(1, light.intensity);
+	}
+
+	[Fact]
+	public void ReloadWithoutABatteryLeavesTheFlashlightOff()
+	{
+		var light = Get<Light>("/First Person Horror/Main Camera/handsanimations/Armature/Spotlight");
+		Run("press F", "frames 1", "release F", "press Reload", "frames 1", "release Reload");
+		Assert.False(light.enabled);
+		Assert.Equal(0, Player.batteryCount);
+	}
 }
