@@ -36,11 +36,7 @@ public class FlashlightToggle : MonoBehaviour {
 		if(light.enabled)
 		{
 			charge -= Time.deltaTime;
-			if(charge <= 0) //the battery is empty
-			{
-				charge = 0;
-				light.enabled = false;
-			}
+			if(charge <= 0) light.enabled = false; //the battery is empty
 		}
 		flicker = light.enabled && charge <= 30;
 		if(flicker) //every 0.1s, Range(0, 2) gives 0 or 1, so the light goes off or back on at half the checks, as LampFlicker does
