@@ -6,6 +6,8 @@ public class PlayerTests : Play
 {
 	public PlayerTests() { Run("level 1", "frames 1", "level 2", "frames 610"); }
 
+	static Light Flashlight { get { return Get<Light>("/First Person Horror/Main Camera/handsanimations/Armature/Spotlight"); } }
+
 
 	[Fact]
 	public void PickingUpLocksMovementAndLookForTheHandAnimation()
@@ -355,7 +357,7 @@ public class PlayerTests : Play
 		Assert.Equal(30, player.eulerAngles.y, 2);
 		Run("set \"First Person Horror\" MouseLook.noLook true", "axis \"Mouse X\" 2", "frames 10");
 		Assert.Equal(30, player.eulerAngles.y, 2);
-		var light = Get<Light>("/First Person Horror/Main Camera/handsanimations/Armature/Spotlight");
+		var light = Flashlight;
 		var toggle = light.GetComponent<FlashlightToggle>();
 		Run("press F", "frames 1", "release F");
 		Assert.False(light.enabled);
@@ -368,7 +370,7 @@ public class PlayerTests : Play
 	[Fact]
 	public void TheFlashlightFlickersAtTheEndOfItsChargeAndABatteryRefillsIt()
 	{
-		var light = Get<Light>("/First Person Horror/Main Camera/handsanimations/Armature/Spotlight");
+		var light = Flashlight;
 		var toggle = light.GetComponent<FlashlightToggle>();
 		Run("frames 15000");
 		Assert.False(toggle.flicker);
@@ -392,7 +394,7 @@ public class PlayerTests : Play
 	[Fact]
 	public void ReloadWithoutABatteryLeavesTheFlashlightOff()
 	{
-		var light = Get<Light>("/First Person Horror/Main Camera/handsanimations/Armature/Spotlight");
+		var light = Flashlight;
 		Run("press F", "frames 1", "release F", "press Reload", "frames 1", "release Reload");
 		Assert.False(light.enabled);
 		Assert.Equal(0, Player.batteryCount);
