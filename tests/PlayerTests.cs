@@ -35,7 +35,7 @@ public class PlayerTests : Play
 	{
 		Run("look Battery", "press Interact", "frames 1", "release Interact", "frames 10", "press Interact", "frames 1", "release Interact", "frames 70");
 		Assert.Equal(1, Player.batteryCount);
-		Assert.Contains(log, line => line.StartsWith("MissingReferenceException"));
+		Assert.DoesNotContain(log, line => line.StartsWith("MissingReferenceException"));
 	}
 
 	[Fact]
@@ -298,6 +298,8 @@ public class PlayerTests : Play
 		Run("press Interact", "frames 110", "release Interact");
 		Assert.InRange(locker.localEulerAngles.y, 0, 2);
 		Assert.Empty(Get<SingleInteractions>("First Person Horror").lockers);
+		Run("set Locker Transform.localEulerAngles 0,359.5,0", "press Interact", "frames 60", "release Interact");
+		Assert.Equal(294.5f, locker.localEulerAngles.y, 0);
 	}
 
 	[Fact]

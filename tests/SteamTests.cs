@@ -51,6 +51,7 @@ public class SteamTests : Play
 		Assert.Contains("ACH_GET_EVERY_NOTE", SteamServer.achievements);
 		Assert.Single(log, l => l == "Achievement 'ACH_GET_EVERY_NOTE' unlocked!");
 		Assert.DoesNotContain("ACH_WIN_GAME", SteamServer.achievements);
+		Assert.DoesNotContain(log, l => l.StartsWith("NullReferenceException"));
 	}
 
 	[Fact]

@@ -385,7 +385,7 @@ public class PickUpCharacter : MonoBehaviour {
 			{
 				// With the key and the door closed, the radio pitch swings as a loop. While
 				// audioDrop is set it falls at 0.05 per second down to -1.2. It then rises at 0.07
-				// per second while below -0.7, and audioDrop is set again once it reaches 0.7.
+				// per second while below 0.7, and audioDrop is set again once it reaches 0.7.
 				// Picking up the key sets audioDrop, so the loop starts by falling.
 				if(audioDrop == true && radio.GetComponent<AudioSource>().pitch > -1.2 && keyCount == 1 && dead == false)
 				{ //the pitch is high and is lowering & void walter hasn't killed the player
@@ -395,8 +395,8 @@ public class PickUpCharacter : MonoBehaviour {
 				{
 					audioDrop = false; //once it reaches the lowest pitch, the audio drop is flipped
 				}
-				else if(audioDrop == false && radio.GetComponent<AudioSource>().pitch < -0.7 && keyCount == 1 && dead == false)
-				{ //if the pitch is below -0.7 , it raises the pitch
+				else if(audioDrop == false && radio.GetComponent<AudioSource>().pitch < 0.7 && keyCount == 1 && dead == false)
+				{ //if the pitch is below 0.7 , it raises the pitch
 					radio.GetComponent<AudioSource>().pitch += Time.deltaTime*0.07f;
 				}
 				else if(audioDrop == false && radio.GetComponent<AudioSource>().pitch >= 0.7 && keyCount == 1 && dead == false)
@@ -799,7 +799,7 @@ public class PickUpCharacter : MonoBehaviour {
 			{
 				eButton.enabled = true;
 				// GetButton is used here, so holding Interact retries every frame. hasPicked stops
-				// a second lockpick once the first has finished.
+				// a second lockpick once the first has started.
 				if(Input.GetButton("Interact"))
 				{
 					if(haveBobby == true)
@@ -808,6 +808,7 @@ public class PickUpCharacter : MonoBehaviour {
 						{
 							handAnimator.SetBool("lockpick", true); //player hand animation
 							StartCoroutine(WaitAnimation(5, "lock")); //43 - 45 frames for lockpick animation
+							hasPicked = true;
 						}
 					}
 					else if(objMapText.enabled == false)
@@ -993,6 +994,8 @@ public class PickUpCharacter : MonoBehaviour {
 		yield return new WaitForSeconds (1f);
 		handAnimator.SetBool("pickup", false);
 		eButton.enabled = false;
+		if(item == null) //a second press on the same item finds it already taken by the first
+			yield break;
 		if(item.name.Contains("Note")) //give the specific note the enable function
 		{
 			GetComponent<AudioSource>().PlayOneShot(pageTurn,0.2f);

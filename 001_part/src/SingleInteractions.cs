@@ -145,7 +145,7 @@ public class SingleInteractions : MonoBehaviour {
 					lockers.Add(objectSeen);
 					// Unity reports angles in 0 to 360; the closed test treats about 0 or 360 as
 					// shut, the other range as open.
-					if(objectSeen.transform.localEulerAngles.y >= -2 && objectSeen.transform.localEulerAngles.y <= 2 || objectSeen.transform.localEulerAngles.y >= 360) {
+					if(objectSeen.transform.localEulerAngles.y >= -2 && objectSeen.transform.localEulerAngles.y <= 2 || objectSeen.transform.localEulerAngles.y >= 358) {
 						objectSeen.GetComponent<AudioSource>().PlayOneShot(sounds[0]);
 						lockersOpen.Add(false);
 					}

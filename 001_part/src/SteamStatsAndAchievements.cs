@@ -288,8 +288,8 @@ class SteamStatsAndAchievements : MonoBehaviour
 		// included in what gets stored.
 		GetFeetStats();
 
-		// game ends
-		if (hasCallPlay == false)
+		// game ends; until a scene holds the player there is no game to end
+		if (hasCallPlay == false && script2 != null)
 		{
 			if (script2.dead == true)
 			{
