@@ -39,6 +39,7 @@ public class EnemyTests : Play
 		Assert.False(Walter.isChase);
 		Assert.Equal(2, Walter.agent.speed);
 		Assert.False(Walter.audio1.isPlaying);
+		Assert.Equal(1, Walter.audio1.volume);
 	}
 
 	[Fact]

@@ -72,10 +72,13 @@ public class TesseractTests : Play
 		Assert.Equal(3, motor.movement.maxSidewaysSpeed);
 		Run("frames 1");
 		Assert.Equal(7, motor.movement.maxForwardSpeed);
+		Assert.Equal(7, motor.movement.maxSidewaysSpeed);
 		int breaths = Walker.audio1.timesPlayed;
 		Run("axis Vertical 1", "frames 120", "axis Vertical 0");
 		Assert.Equal(breaths + 1, Walker.audio1.timesPlayed);
 		Assert.Equal(3, Walker.audio4.timesPlayed);
+		Run("axis Horizontal 1", "axis Vertical 1", "frames 60", "axis Horizontal 0", "axis Vertical 0");
+		Assert.True(Walker.audio4.timesPlayed > 3);
 		Run("press Jump", "frames 1", "release Jump");
 		Assert.Equal(1, Walker.audio6.timesPlayed);
 		Assert.False(motor.grounded);
@@ -123,7 +126,8 @@ public class TesseractTests : Play
 		for (int i = 0; i < 13; i++) Run("look entering" + (i % 4 + 1), "frames 1");
 		Assert.Equal(13, loop.count);
 		Assert.True(loop.end);
-		Assert.Equal(106, loop.shoeclosetleft.GetComponent<HingeJoint>().limits.min);
+		Assert.Equal(105, loop.shoeclosetleft.GetComponent<HingeJoint>().limits.min);
+		Assert.Equal(106, loop.shoeclosetleft.GetComponent<HingeJoint>().limits.max);
 		Assert.Equal(-105, loop.shoeclosetright.GetComponent<HingeJoint>().limits.max);
 		Assert.Equal(new Vector3(13.20631f, 0.02821098f, 1.357813f), loop.dianeend.transform.position);
 	}
@@ -133,6 +137,7 @@ public class TesseractTests : Play
 	{
 		var diane = Get<AltarDiane>("Walters Wife 1 (2)");
 		var scream = diane.GetComponent<AudioSource>();
+		MoveTo(diane.transform.position - Vector3.up, "Walters Wife 1 (2)");
 		Run("look \"Walters Wife 1 (2)\"", "frames 1");
 		Assert.True(diane.toggle);
 		Assert.True(diane.animator.GetBool("Charge"));
@@ -162,7 +167,7 @@ public class TesseractTests : Play
 	{
 		EnterRooms();
 		Vector3 eye = Camera.main.transform.position;
-		MoveTo(eye + new Vector3(20, 0, 1), "Diane End");
+		MoveTo(eye + new Vector3(20, -1, 1), "Diane End");
 		Run("look \"Diane End\"", "frames 5");
 		var diane = Get<DIaneEnd>("Diane End");
 		var scream = diane.GetComponent<AudioSource>();
@@ -243,6 +248,7 @@ public class TesseractTests : Play
 	{
 		EnterRooms();
 		var summon = Get<SummonRoom>("Summon Room");
+		Vector3 place = summon.summonmirror.transform.position;
 		Run("look \"summon mirror\"", "frames 1");
 		Assert.True(summon.summon);
 		Assert.Equal(summon.roomPos, summon.paddedCell.transform.position);
@@ -252,6 +258,7 @@ public class TesseractTests : Play
 		Assert.Equal(summon.roomVanishloc, summon.summonmirror.transform.position);
 		Run("frames 5");
 		Assert.Equal(1, summon.spooksource.timesPlayed);
+		Assert.Equal(place, summon.deletemirror.transform.position);
 		WalkUpTo("mirror");
 		Run("frames 1");
 		Assert.Null(Find("padded cell"));

@@ -71,9 +71,8 @@ public class AltarDiane : MonoBehaviour
 				Vector3 direction = transform.position - player.position;
 				Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
 				// True when the centre-screen ray hits the named object within 14 units; otherwise
-				// it needs an angle exactly equal to fieldOfViewRange plus a clear ray from the
-				// player.
-				return ((!(Physics.Raycast(ray, out hitInfo, 14) && hitInfo.transform.name == "Walters Wife 1 (2)")) ? (Vector3.Angle(direction, player.transform.forward) == fieldOfViewRange && Physics.Raycast(player.position, direction, out hitInfo) && hitInfo.transform.name == "Walters Wife 1 (2)") : true) ? true : false;
+				// it needs an angle within fieldOfViewRange plus a clear ray from the player.
+				return ((!(Physics.Raycast(ray, out hitInfo, 14) && hitInfo.transform.name == "Walters Wife 1 (2)")) ? (Vector3.Angle(direction, player.transform.forward) < fieldOfViewRange && Physics.Raycast(player.position, direction, out hitInfo) && hitInfo.transform.name == "Walters Wife 1 (2)") : true) ? true : false;
 		}
 
 		public virtual void Start()
@@ -139,9 +138,9 @@ public class AltarDiane : MonoBehaviour
 										GetComponent<AudioSource>().PlayOneShot(jumpscare);
 										soundPlayed = true;
 								}
-								// Exact equality holds because MoveTowards lands on the target
-								// once the step covers the remaining distance.
-								if (transform.position == targetpos)
+								// Exact equality at her kept height holds because MoveTowards
+								// lands on the target once the step covers the remaining distance.
+								if (transform.position == new Vector3(targetpos.x, dianey, targetpos.z))
 								{
 										UnityEngine.Object.Destroy(walterswife);
 								}

@@ -56,11 +56,11 @@ public class AltarSpooks : MonoBehaviour
 								// afterwards.
 								crossburning = true;
 								firesound.volume = 1;
-								// Play restarts while the ray stays on the note, so the sound
-								// restarts each frame the note is looked at.
-								firesound.Play();
+								// Play starts only when the sound is not already playing, so
+								// looking at the note for many frames does not restart it.
+								if (!firesound.isPlaying) firesound.Play();
 								maincam.farClipPlane = 42;
-								blockdoor.transform.position = blockdoorloc;
+								if (blockdoor != null) blockdoor.transform.position = blockdoorloc;
 						}
 						if (crossburning == flag)
 						{
@@ -75,9 +75,8 @@ public class AltarSpooks : MonoBehaviour
 										diane.transform.position = dianeloc;
 										seencross = true;
 										maincam.farClipPlane = 21;
-										// Destroying blockdoor here leaves the note branch
-										// pointing at a destroyed object if the note is read
-										// again.
+										// Once blockdoor is destroyed here, reading the note
+										// again no longer moves it.
 										UnityEngine.Object.Destroy(blockdoor);
 								}
 						}

@@ -87,7 +87,8 @@ public class DIaneEnd : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(jumpscare);
 				soundPlayed = true;
 			}
-			if (transform.position == targetpos) {
+			// Arrival is judged at the kept height, since the figure never leaves it.
+			if (transform.position == new Vector3(targetpos.x, dianey, targetpos.z)) {
 				Destroy(gameObject);
 				animator.SetBool("Charge", false);
 			}

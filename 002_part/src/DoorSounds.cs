@@ -15,7 +15,7 @@ public class DoorSounds : MonoBehaviour
 	{
 		randomPitch = Random.Range((float) 0.6f, 1.4f);
 		GetComponent<AudioSource>().pitch = randomPitch;
-		doorRotation = transform.localRotation.y;
+		doorRotation = Mathf.Round(transform.localEulerAngles.y * 10) / 10;
 		object [] audios;
 		// Needs at least two AudioSources: index 0 is the creak and index 1 the opening sound.
 		audios = GetComponents(typeof(AudioSource));

@@ -127,12 +127,15 @@ public class MovementTesseract : MonoBehaviour
 		if (Input.GetButton("Crouch")) {
 			walkSpeed = crchSpeed;
 			tiredwaittime = 0;
-			// Sideways and backward caps are set only here, and they keep the crouch speed after
-			// release.
+			// Sideways and backward caps drop to the crouch speed here, and are restored on release.
 			if (Input.GetAxis("Horizontal") < -0.3f || Input.GetAxis("Vertical") < -0.3f || !(Input.GetAxis("Horizontal") <= 0.3f)) {
 				chMotor.movement.maxSidewaysSpeed = walkSpeed;
 				chMotor.movement.maxBackwardsSpeed = walkSpeed;
 			}
+		}
+		else {
+			chMotor.movement.maxSidewaysSpeed = walkSpeed;
+			chMotor.movement.maxBackwardsSpeed = walkSpeed;
 		}
 		chMotor.movement.maxForwardSpeed = walkSpeed;
 		// Breathing plays every 1.85 s, at volume 0.2 when walking and 0.1 when crouched.
@@ -157,10 +160,9 @@ public class MovementTesseract : MonoBehaviour
 		if (chMotor.grounded) {
 			// Steps play only while some axis is beyond ±0.3.
 			if (Input.GetAxis("Vertical") > 0.3f || Input.GetAxis("Horizontal") > 0.3f || Input.GetAxis("Vertical") < -0.3f || !(Input.GetAxis("Horizontal") >= -0.3f)) if (walkSpeed == this.walkSpeed && playRun == alwaysTrue) {
-				// The interval is divided by ||h| - |v||. h=0, v=1 gives 0.75 s, and h=0.5, v=1
-				// gives 1.5 s. With equal magnitudes the divisor is 0, the threshold is infinite
-				// and no step plays.
-				if (!(movetime <= 0.75f / Mathf.Abs(Mathf.Abs(Input.GetAxis("Horizontal")) - Mathf.Abs(Input.GetAxis("Vertical"))))) {
+				// The interval is divided by |h| + |v|. h=0, v=1 gives 0.75 s, and h=1, v=1
+				// gives 0.375 s.
+				if (!(movetime <= 0.75f / Mathf.Abs(Mathf.Abs(Input.GetAxis("Horizontal")) + Mathf.Abs(Input.GetAxis("Vertical"))))) {
 					audio4.volume = 0.2f;
 					audio4.Play();
 					leftStep = !leftStep;
@@ -168,7 +170,7 @@ public class MovementTesseract : MonoBehaviour
 				}
 			}
 			else if (walkSpeed == runSpeed && playRun == alwaysTrue) {
-				if (!(movetime <= 0.3f / Mathf.Abs(Mathf.Abs(Input.GetAxis("Horizontal")) - Mathf.Abs(Input.GetAxis("Vertical"))))) {
+				if (!(movetime <= 0.3f / Mathf.Abs(Mathf.Abs(Input.GetAxis("Horizontal")) + Mathf.Abs(Input.GetAxis("Vertical"))))) {
 					audio4.volume = 0.3f;
 					audio4.Play();
 					leftStep = !leftStep;
@@ -176,14 +178,14 @@ public class MovementTesseract : MonoBehaviour
 				}
 			}
 			else if (walkSpeed == tiredSpeed && playRun == alwaysTrue && !isCrouch) {
-				if (!(movetime <= 1.1f / Mathf.Abs(Mathf.Abs(Input.GetAxis("Horizontal")) - Mathf.Abs(Input.GetAxis("Vertical"))))) {
+				if (!(movetime <= 1.1f / Mathf.Abs(Mathf.Abs(Input.GetAxis("Horizontal")) + Mathf.Abs(Input.GetAxis("Vertical"))))) {
 					audio4.volume = 0.2f;
 					audio4.Play();
 					leftStep = !leftStep;
 					movetime = 0;
 				}
 			}
-			else if (walkSpeed == crchSpeed && playRun == alwaysTrue && !(movetime <= 1.1f / Mathf.Abs(Mathf.Abs(Input.GetAxis("Horizontal")) - Mathf.Abs(Input.GetAxis("Vertical"))))) {
+			else if (walkSpeed == crchSpeed && playRun == alwaysTrue && !(movetime <= 1.1f / Mathf.Abs(Mathf.Abs(Input.GetAxis("Horizontal")) + Mathf.Abs(Input.GetAxis("Vertical"))))) {
 				audio4.volume = 0.1f;
 				audio4.Play();
 				leftStep = !leftStep;

@@ -155,9 +155,8 @@ public class StartMenuOptions : MonoBehaviour
             string[] names = QualitySettings.names;
             GUI.Label(new Rect(Screen.width/2-275-75, Screen.height/2-162.5f, 150, 60), "Quality:");
             GUILayout.BeginHorizontal();
-            // Buttons run from names[4] down to names[0], so the highest level comes first; this
-            // needs at least five quality levels, or the index goes out of range.
-            for(var i = 0; i < names.Length; i++) if(GUI.Button(new Rect(Screen.width/2-275+i*125, Screen.height/2-165, 100, 30), names[4-i])) quality = 4-i;
+            // Buttons run from the last name down to names[0], so the highest level comes first.
+            for(var i = 0; i < names.Length; i++) if(GUI.Button(new Rect(Screen.width/2-275+i*125, Screen.height/2-165, 100, 30), names[names.Length-1-i])) quality = names.Length-1-i;
             GUILayout.EndHorizontal();
 
             fullscreen = GUI.Toggle(new Rect(Screen.width/2-275, Screen.height/2-215, 150, 20), fullscreen, "");

@@ -60,7 +60,8 @@ public class SummonRoom : MonoBehaviour
 						mirror2.GetComponent<Renderer>().material.mainTexture = mirrortexture;
 						mirror3.GetComponent<Renderer>().material.mainTexture = mirrortexture;
 						mirror4.GetComponent<Renderer>().material.mainTexture = mirrortexture;
-						deletemirror.transform.position = summonmirror.transform.position;
+						// Only the first frame finds the summon mirror in place for the other to take.
+						if (summonmirror.transform.position != roomVanishloc) deletemirror.transform.position = summonmirror.transform.position;
 						summonmirror.transform.position = roomVanishloc;
 						// The flag makes the sound play just once, even though the cell is looked
 						// at over many frames.

@@ -103,7 +103,7 @@ public class WalterBasement : MonoBehaviour
 					stringTime += Time.deltaTime;
 					waittime += Time.deltaTime;
 					// The chase loop slowly rises in pitch for as long as it plays, and is reset
-					// to 1 on return to patrol.
+					// to 1 on return to patrol; its volume is restored when the chase ends.
 					if (isLooping) audio1.pitch = audio1.pitch+Time.deltaTime*0.01f;
 					if (playerNear == true)
 					{
@@ -190,6 +190,7 @@ public class WalterBasement : MonoBehaviour
 							if(agent.remainingDistance <= 0.4 && agent.remainingDistance != Mathf.Infinity) move.bottle = false;
 						}
 						audio1.Stop();
+						audio1.volume = 1;
 						waittime = 20;
 						chaseTime = 0;
 						isChase = false;

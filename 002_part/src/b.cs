@@ -679,11 +679,11 @@ public class b : MonoBehaviour {
 		// Stage 13 runs once because end is set at the end. It swings the shoe-closet doors to
 		// about ±105 degrees, locks d2 and moves the ending apparition into place.
 		if (count == 13 && end == false) {
-			angle = 106;
+			angle = 105;
 			Limit = shoeclosetleft.GetComponent<HingeJoint>().limits;
 			Limit.min = angle;
 			shoeclosetleft.GetComponent<HingeJoint>().limits = Limit;
-			angle = 105;
+			angle = 106;
 			Limit = shoeclosetleft.GetComponent<HingeJoint>().limits;
 			Limit.max = angle;
 			shoeclosetleft.GetComponent<HingeJoint>().limits = Limit;
